@@ -101,7 +101,7 @@ namespace Calrevel.PassManagement.InternalHelpers
             langStr.Add("Tickets", GetLanguageElement(useAltLang, "Tickets", "Tickets"));
             langStr.Add("Address", GetLanguageElement(useAltLang, "Address", "Address"));
             langStr.Add("Parking", GetLanguageElement(useAltLang, "Parking", "Parking"));
-            langStr.Add("Transport", GetLanguageElement(useAltLang, "Transport", "Tranport"));
+            langStr.Add("Transport", GetLanguageElement(useAltLang, "Transport", "Transport"));
             langStr.Add("Location", GetLanguageElement(useAltLang, "Location", "Location"));
 
             return langStr;
