@@ -18,10 +18,9 @@ namespace Calrevel.PassManagement.InternalHelpers
         /// </summary>
         public static IPassConnector GetImplementingClassFromAssembly(string assemblyName, Type interfaceType)
         {
-            Assembly DynamicAssembly = null;
-            DynamicAssembly = Assembly.Load(assemblyName);
+            Assembly dynamicAssembly = Assembly.Load(assemblyName);
 
-            foreach (Type t in DynamicAssembly.GetTypes())
+            foreach (Type t in dynamicAssembly.GetTypes())
             {
                 if (!t.IsClass || !t.IsPublic)
                     continue;
@@ -29,7 +28,7 @@ namespace Calrevel.PassManagement.InternalHelpers
                 if (!interfaceType.IsAssignableFrom(t))
                     continue;
                 
-                InterfaceMapping mapping = t.GetInterfaceMap(interfaceType);
+                t.GetInterfaceMap(interfaceType);
 
                 //No exception means it is the class i am after
                 return (IPassConnector)Activator.CreateInstance(t);
@@ -45,7 +44,7 @@ namespace Calrevel.PassManagement.InternalHelpers
         public static NameValueCollection CreateNameValueCollection(string collectionValue)
         {
             NameValueCollection nvc = new NameValueCollection();
-            string[] arrParams, arrKeyValue;
+            string[] arrParams;
             string key, val;
 
             arrParams = collectionValue.Split(new string[1] { "|" }, System.StringSplitOptions.RemoveEmptyEntries);
@@ -113,7 +112,7 @@ namespace Calrevel.PassManagement.InternalHelpers
         private static string GetLanguageElement(bool useAltLang, string langElement, string langDefault)
         {
             return Config.GetIniSetting("CalrevelPassManagement",
-                                        (useAltLang == true) ? "alt" : "primary",
+                                        useAltLang ? "alt" : "primary",
                                         langElement,
                                         langDefault);
         }
