@@ -21,9 +21,9 @@ namespace Calrevel.PassManagement
         public IEnumerable<Pass> GetEventPassesForSelectedModel(string connectorType, Order customerOrder, bool useAltlang)
         {
             PassManagerFactory passConnectorFactory = new PassManagerFactory(_dcEngine);
-            IPassConnector cinPass = passConnectorFactory.GetPassConnectorForConnectorType(connectorType);
+            IPassConnector passConnector = passConnectorFactory.GetPassConnectorForConnectorType(connectorType);
 
-            var response =   cinPass.GetPasses(new ConnectorPassRequest { CustomerOrder = customerOrder, LangElements = Utility.GetLanguageForPass(useAltlang) });
+            var response = passConnector.GetPasses(new ConnectorPassRequest { CustomerOrder = customerOrder, LangElements = Utility.GetLanguageForPass(useAltlang) });
             
             return response.Passes;
         }
