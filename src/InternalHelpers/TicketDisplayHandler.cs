@@ -91,11 +91,9 @@ namespace Calrevel.PassManagement.InternalHelpers
             // Sorts the stored list in place, so the handler's own data is reordered.
             seatList.Sort();
 
-            int i = 0;
-
             List<int> seatBuffer = new List<int>();
 
-            for (; i < seatList.Count; i++)
+            for (int i = 0; i < seatList.Count; i++)
             {
                 if (seatBuffer.Count == 0)
                 {
